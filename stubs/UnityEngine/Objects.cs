@@ -181,7 +181,6 @@ namespace UnityEngine {
 		public Color Evaluate(float time) {
 			float at = Mathf.Clamp(time, 0f, 1f) * (keys.Length - 1);
 			int i = Math.Min((int)at, keys.Length - 2);
-			if (i < 0) { return keys[0]; }
 			Color a = keys[i], b = keys[i + 1];
 			float t = at - i;
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
