@@ -39,7 +39,8 @@ public static class Game {
 			if (float.TryParse(word, out var number)) { seconds = number; } else { keys.Add(word); }
 		}
 		Input.Hold(keys.ToArray());
-		for (int frame = 0; frame < Math.Max(1, (int)Math.Round(seconds / Time.deltaTime)) && !Application.hasQuit; frame++) {
+		int frames = Math.Max(1, (int)Math.Round(seconds / Time.deltaTime));
+		for (int frame = 0; frame < frames && !Application.hasQuit; frame++) {
 			Application.Frame();
 		}
 		Input.Hold();
