@@ -5,8 +5,8 @@ public class RotateMovement : MonoBehaviour {
 
 	//Randomly, applies a torque with mostly left,right/up,down according to random integers to an entity.
 	void FixedUpdate () {	
-		// Random.Range(-1,1) returns only -1 or 0 for ints, so each axis gets either a negative
-		// torque or none.
-		rigidbody.AddTorque(new Vector3(Random.Range(-1,1)*2,Random.Range(-1,1)*10,Random.Range(-1,1)*2), ForceMode.Acceleration);
+		// The int overload of Random.Range excludes its upper bound, so Random.Range(-1,2) returns -1, 0 or 1
+		// and each axis gets a negative torque, none or a positive one.
+		rigidbody.AddTorque(new Vector3(Random.Range(-1,2)*2,Random.Range(-1,2)*10,Random.Range(-1,2)*2), ForceMode.Acceleration);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -165,8 +166,16 @@ public class JobTests {
 		Assert.True(bounce.velocity.y != 0f && bounce.velocity.x == 0f && bounce.velocity.z == 0f);
 		Assert.NotEqual(default(Vector3), bounce.angularVelocity);
 		Assert.True(Find<HighSpeedMovement>().rigidbody.velocity.z < -100f);
-		Assert.True(Find<MoreRotateMovement>().rigidbody.angularVelocity.y < 0f);
-		Assert.True(Find<RotateMovement>().rigidbody.angularVelocity.y < 0f);
+		//The rotators turn either way: from rest, a step's torque is at times positive and at times negative.
+		foreach (var rotator in new[] { Find<MoreRotateMovement>().rigidbody, Find<RotateMovement>().rigidbody }) {
+			var spins = new List<float>();
+			for (int i = 0; i < 100; i++) {
+				rotator.angularVelocity = default(Vector3);
+				Game.Step("");
+				spins.Add(rotator.angularVelocity.y);
+			}
+			Assert.True(spins.Min() < 0f && spins.Max() > 0f);
+		}
 		var drift = Find<RandomMovement>().rigidbody.velocity;
 		Assert.True(drift.x != 0f && drift.y != 0f && drift.z != 0f);
 		Assert.NotEqual(cubeRotation, cube.rotation);
