@@ -7,10 +7,10 @@ using Object = UnityEngine.Object;
 //The scripts and the stand-in hold static state, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-//Each job of the game, played from the title through the start's scenes with keys held.
-public class JobTests {
+//Each part of the game, played from the title through the start's scenes with keys held.
+public class GameTests {
 
-	public JobTests() {
+	public GameTests() {
 		PlayerMovement.invertX = PlayerMovement.invertY = PlayerMovement.invertRoll = false;
 		PlayerMovement.lookSpeed = 0.5f;
 		Game.Load();
