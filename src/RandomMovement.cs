@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RandomMovement : MonoBehaviour {
 
-	//Same as BounceMoveMent, but without the force/torque being limited to the Y-axis.
+	//Same as BounceMovement, but without the force/torque being limited to the Y-axis.
 
 	Vector3 force, torque;
 	
